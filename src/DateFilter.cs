@@ -44,6 +44,19 @@ namespace vGateReportViewer
             return FilterPrompt.Text;
         }
 
+        /// <summary>
+        /// One element: the picker's value as "yyyy-MM-dd HH:mm:ss" in the invariant culture.
+        /// </summary>
+        public virtual string[] GetValue()
+        {
+            return new string[] { dtTimePicker.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) };
+        }
+
+        public virtual string GetValueAsQueryParameter()
+        {
+            return GetValue()[0];
+        }
+
         public virtual Control GetControl()
         {
             return this;

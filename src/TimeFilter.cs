@@ -44,6 +44,11 @@ namespace vGateReportViewer
            return new string[] { t.ToString("HH:mm") };
         }
 
+        public virtual string GetValueAsQueryParameter()
+        {
+            return GetValue()[0];
+        }
+
         public virtual Control GetControl()
         {
             return this;
