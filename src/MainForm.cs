@@ -217,6 +217,7 @@ namespace vGateReportViewer
         {
             frmSplash splash = new frmSplash();
             splash.Run(this);
+            Application.DoEvents();
             try
             {
                 m_runner.Show(rvReport);

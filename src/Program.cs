@@ -30,6 +30,7 @@ namespace vGateReportViewer
 
 				frmSplash splash = new frmSplash();
 				splash.Run();
+				Application.DoEvents();
 				if (Global.IsSilent)
 				{
 					splash.GetCloseNotifier()();
