@@ -30,10 +30,7 @@ namespace vGateReportViewer
         Boolean Multivalue();
         string ControlType();
     }
-}
 
-namespace vGateReportViewer
-{
     /// <summary>
     /// The report list on the left; on the right the opened report's filters, its "View report"
     /// button and the report viewer.

@@ -17,6 +17,15 @@ namespace vGateReportViewer.Tests
 			m_changes++;
 		}
 
+		/// <summary>
+		/// A pick in the drop-down list, as the user makes it.
+		/// </summary>
+		private static void Pick(ComboBox combo, int index)
+		{
+			combo.SelectedIndex = index;
+			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+		}
+
 		[Fact]
 		public void PlacesFiltersInTwoColumns()
 		{
@@ -79,16 +88,13 @@ namespace vGateReportViewer.Tests
 			filter.ChecktItemByValue("B", CheckState.Checked);
 			Assert.Equal(1, m_changes);
 
-			// A pick in the drop-down list, as the user makes it, toggles the picked item.
 			xComboBox combo = filter.Controls.OfType<xComboBox>().Single();
-			combo.SelectedIndex = 2;
-			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+			Pick(combo, 2);
 			Assert.Equal(2, m_changes);
 			Assert.Equal(new[] { "B", "C" }, filter.GetValue());
 			Assert.Equal("B', 'C", filter.GetValueAsQueryParameter());
 
-			combo.SelectedIndex = 1;
-			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+			Pick(combo, 1);
 			Assert.Equal(new[] { "C" }, filter.GetValue());
 			Assert.Equal(new[] { "Item A", "Item B", "Item C" }, filter.ExportDisplayNames());
 			Assert.True(filter.Multivalue());
