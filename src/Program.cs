@@ -37,7 +37,7 @@ namespace vGateReportViewer
 					Generate(arguments);
 				}
 				else
-					Application.Run(new MainForm(arguments.InstanceID(), splash.GetCloseNotifier()));
+					ShowWindow(arguments, splash);
 				return 0;
 			}
 			catch (Exception ex)
@@ -45,6 +45,15 @@ namespace vGateReportViewer
 				ShowError(ex);
 				return 1;
 			}
+		}
+
+		/// <summary>
+		/// The window's start. It stands apart from Main, as Generate does, so that a missing
+		/// viewer library fails at this call, inside Main's try, and not when Main is compiled.
+		/// </summary>
+		private static void ShowWindow(Arguments arguments, frmSplash splash)
+		{
+			Application.Run(new MainForm(arguments.InstanceID(), splash.GetCloseNotifier()));
 		}
 
 		/// <summary>

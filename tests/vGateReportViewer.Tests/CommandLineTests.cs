@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
@@ -110,6 +111,21 @@ namespace vGateReportViewer.Tests
 			Assert.Equal(1, Program.Main(new[] { "-r", "sales", "-p", "bad.json" }));
 			Assert.Contains("invalid input syntax for type integer", LastLogLine());
 			Assert.Empty(Application.OpenForms);
+		}
+
+		[Fact]
+		public void MissingViewerLibraryExitsWithOneAndALogLine()
+		{
+			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+				if (Path.GetFileName(file) != "Microsoft.ReportViewer.WinForms.dll")
+					File.Copy(file, Path.Combine(m_dir, Path.GetFileName(file)));
+
+			using (Process program = Process.Start(new ProcessStartInfo(Path.Combine(m_dir, "vGateReportViewer.exe"), "-r sales -o x.txt") { UseShellExecute = false }))
+			{
+				program.WaitForExit();
+				Assert.Equal(1, program.ExitCode);
+			}
+			Assert.Contains("Microsoft.ReportViewer.WinForms", File.ReadAllText(Path.Combine(m_dir, "vGateReportViewer.log")));
 		}
 	}
 }
