@@ -48,7 +48,7 @@ namespace vGateReportViewer
 
                 item = ((CComboItem)xcboFilterValues.Items[i]);
 
-                if (item.Value == val)
+                if (Equals(item.Value, val))
                 {
                     xcboFilterValues.SelectedItem = xcboFilterValues.Items[i];
                     break;

@@ -120,6 +120,10 @@ namespace vGateReportViewer
 			{
 				if(components != null)
 					components.Dispose();
+				if(m_fntName != null)
+					m_fntName.Dispose();
+				if(m_fntDescription != null)
+					m_fntDescription.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -352,6 +356,10 @@ namespace vGateReportViewer
 			// This icon is drawn on every paint, whatever the highlight state.
 			g.DrawImage(m_imgReport, 15, 6);
 			g.Flush();
+			path.Dispose();
+			border.Dispose();
+			brush_report_name.Dispose();
+			brush_report_descr.Dispose();
 		}
 	}
 }

@@ -98,6 +98,9 @@ namespace vGateReportViewer.Tests
 			Assert.Equal(new[] { "C" }, filter.GetValue());
 			Assert.Equal(new[] { "Item A", "Item B", "Item C" }, filter.ExportDisplayNames());
 			Assert.True(filter.Multivalue());
+
+			filter.SelectItemByValue(new string('A', 1));
+			Assert.Equal(0, combo.SelectedIndex);
 		}
 
 		[Fact]
