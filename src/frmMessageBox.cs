@@ -38,12 +38,12 @@ namespace vGateReportViewer
 		/// Метод отображает сообщение об ошибке для пользователья приложения 
 		/// и выводит его в лог-файл приложения.
 		/// </summary>
-		/// <param name="сaption">Заголовок окна</param>
+		/// <param name="caption">Заголовок окна</param>
 		/// <param name="text">Текст сообшения для пользователя</param>
 		/// <param name="ex_message">Сообщение исключения</param>
 		/// <param name="ex_stack">Стек вызовов исключения</param>
 		/// <param name="ico">Тип ошибки (иконка в окне сообщения)</param>
-		public frmMessageBox(string сaption, string text, string ex_message, string ex_stack, MsgIcon ico)
+		public frmMessageBox(string caption, string text, string ex_message, string ex_stack, MsgIcon ico)
 		{
 			bool success = false;
 			try
@@ -53,7 +53,7 @@ namespace vGateReportViewer
 				// Required for Windows Form Designer support
 				//
 				InitializeComponent();
-				this.Text = сaption;
+				this.Text = caption;
 				lblMessage.Text = text;
 				// The designer text of txtDetails is used as a format string: {0} takes the
 				// exception message and {1} the call stack.
@@ -218,7 +218,7 @@ namespace vGateReportViewer
 		#endregion
 		#region Управление высотой формы
 		/// <summary>
-		/// Starts false, but Load calls Resize once and flips it to true, so the box always opens
+		/// Starts false, but Load calls ToggleDetails once and flips it to true, so the box always opens
 		/// with the details collapsed.
 		/// </summary>
 		private bool m_DetailsHidden = false;
@@ -232,14 +232,14 @@ namespace vGateReportViewer
 
 		private void cmdDetails_Click(object sender, System.EventArgs e)
 		{
-			Resize();
+			ToggleDetails();
 		}
 
 		/// <summary>
 		/// Toggles the details pane. The button text swaps "&lt;&lt;" and "&gt;&gt;", so that text
 		/// must contain one of those markers for the arrow to change.
 		/// </summary>
-		private void Resize()
+		private void ToggleDetails()
 		{
 			string newButtonText;
 			m_DetailsHidden = !m_DetailsHidden;
@@ -268,7 +268,7 @@ namespace vGateReportViewer
 			}
 			else
 			{
-				Resize();
+				ToggleDetails();
 			}
 		}
 
