@@ -27,7 +27,7 @@ namespace vGateReportViewer
         }
 
         /// <summary>
-        /// Returns the new item's index, which is the index ChecktItem expects.
+        /// Returns the new item's index, which is the index CheckItem expects.
         /// </summary>
         public int AddValue(string type, string text, object value)
         {
@@ -70,12 +70,12 @@ namespace vGateReportViewer
             }
         }
 
-        public void ChecktItem(int index,CheckState state)
+        public void CheckItem(int index,CheckState state)
         {
             xcboFilterValues.set_ItemsChecks(index, state);
         }
 
-        public void ChecktItemByValue(object val, CheckState state)
+        public void CheckItemByValue(object val, CheckState state)
         {
 
             for (int i = 0; i < xcboFilterValues.Items.Count; i++)

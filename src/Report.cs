@@ -212,7 +212,7 @@ namespace vGateReportViewer
 			{
 				ComboMValueFilter multi = (ComboMValueFilter)filter;
 				foreach (string value in multi.ExportValues())
-					multi.ChecktItemByValue(value, Array.IndexOf(values, value) >= 0 ? CheckState.Checked : CheckState.Unchecked);
+					multi.CheckItemByValue(value, Array.IndexOf(values, value) >= 0 ? CheckState.Checked : CheckState.Unchecked);
 			}
 			else if (filter is DateFilter)
 				((DateFilter)filter).SetValue(DateTime.Parse(values[0], CultureInfo.InvariantCulture));

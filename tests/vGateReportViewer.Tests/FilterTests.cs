@@ -84,8 +84,8 @@ namespace vGateReportViewer.Tests
 			Assert.Empty(filter.GetValue());
 			Assert.Equal("", filter.GetValueAsQueryParameter());
 
-			filter.ChecktItemByValue("B", CheckState.Checked);
-			filter.ChecktItemByValue("B", CheckState.Checked);
+			filter.CheckItemByValue("B", CheckState.Checked);
+			filter.CheckItemByValue("B", CheckState.Checked);
 			Assert.Equal(1, m_changes);
 
 			xComboBox combo = filter.Controls.OfType<xComboBox>().Single();

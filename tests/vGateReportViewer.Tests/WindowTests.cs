@@ -85,7 +85,7 @@ namespace vGateReportViewer.Tests
 		{
 			m_form.m_bars[0].GoToReport();
 			((BoolFilter)m_form.m_runner.Filters[0]).SetValue(Defs.S_TRUE);
-			((ComboMValueFilter)m_form.m_runner.Filters[3]).ChecktItemByValue("N", CheckState.Unchecked);
+			((ComboMValueFilter)m_form.m_runner.Filters[3]).CheckItemByValue("N", CheckState.Unchecked);
 			Assert.True(m_form.cmdView.Enabled);
 
 			m_form.cmdView.PerformClick();
