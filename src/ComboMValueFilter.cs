@@ -31,12 +31,12 @@ namespace vGateReportViewer
         /// </summary>
         public int AddValue(string type, string text, object value)
         {
-            CComboItem item1 = new CComboItem();
-            item1.DisplayName = text;
-            item1.Type = type;
-            item1.Value = value;
+            CComboItem item = new CComboItem();
+            item.DisplayName = text;
+            item.Type = type;
+            item.Value = value;
 
-            return xcboFilterValues.Items.Add(item1);
+            return xcboFilterValues.Items.Add(item);
         }
 
         public void SelectItemByValue(object val)
@@ -159,11 +159,11 @@ namespace vGateReportViewer
         {
             string filterValue = null;
 
-            string[] Ovalues = GetValue();
-            for (int j = 0; j < Ovalues.Length; j++)
+            string[] values = GetValue();
+            for (int j = 0; j < values.Length; j++)
             {
-                filterValue += Ovalues[j];
-                if (j != Ovalues.Length - 1)
+                filterValue += values[j];
+                if (j != values.Length - 1)
                 {
                     filterValue += "', '";
                 }

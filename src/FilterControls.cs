@@ -489,17 +489,17 @@ namespace vGateReportViewer
 			// The array is sized to the item count, so an empty list yields an empty array. Index
 			// i lines up with ExportValues.
 			string [] values = new string[cboFilterValues.Items.Count];
-			int ndex = 0;
+			int index = 0;
 
 			if(0 < cboFilterValues.Items.Count)
 				do
 				{
-					System.Diagnostics.Debug.Assert(cboFilterValues.Items[ndex] is CComboItem);
-					CComboItem item = (CComboItem)cboFilterValues.Items[ndex];
-					values[ndex] = item.DisplayName;
-					ndex++;
+					System.Diagnostics.Debug.Assert(cboFilterValues.Items[index] is CComboItem);
+					CComboItem item = (CComboItem)cboFilterValues.Items[index];
+					values[index] = item.DisplayName;
+					index++;
 				}
-				while(ndex < cboFilterValues.Items.Count);
+				while(index < cboFilterValues.Items.Count);
 			
 			return values;
 		}
@@ -507,18 +507,18 @@ namespace vGateReportViewer
 		public virtual string[] ExportValues()
 		{
 			string [] values = new string[cboFilterValues.Items.Count];
-			int ndex = 0;
+			int index = 0;
 
 			if(0 < cboFilterValues.Items.Count)
 				do
 				{
-					System.Diagnostics.Debug.Assert(cboFilterValues.Items[ndex] is CComboItem);
-					CComboItem item = (CComboItem)cboFilterValues.Items[ndex];
+					System.Diagnostics.Debug.Assert(cboFilterValues.Items[index] is CComboItem);
+					CComboItem item = (CComboItem)cboFilterValues.Items[index];
 					// Each item needs a non-null Value here, since ToString is called on it.
-					values[ndex] = item.Value.ToString();
-					ndex++;
+					values[index] = item.Value.ToString();
+					index++;
 				}
-				while(ndex < cboFilterValues.Items.Count);
+				while(index < cboFilterValues.Items.Count);
 
 			return values;
 		}
