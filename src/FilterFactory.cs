@@ -18,7 +18,6 @@ namespace vGateReportViewer
         public static Point CalcControlPosition(Point previous_filter_location, Size previous_filter_size, bool align_left)
         {
             int yGap;
-            int xmove;
             Point point = previous_filter_location;
 
             if (align_left)
@@ -26,15 +25,12 @@ namespace vGateReportViewer
                 // A Y of zero or less counts as the first row: X is kept and only the fixed 5
                 // pixel drop applies.
                 if (point.Y > 0)
-                {
-                    xmove = -5 - previous_filter_size.Width;
-                    point.X = previous_filter_location.X + xmove;
-                }
+                    point.X = previous_filter_location.X - X_GAP - previous_filter_size.Width;
                 else
                     point.X = previous_filter_location.X;
 
                 if (point.Y > 0)
-                    yGap = previous_filter_size.Height + 1;
+                    yGap = previous_filter_size.Height + Y_GAP;
                 else
                     yGap = 5;
 
@@ -42,7 +38,7 @@ namespace vGateReportViewer
             }
             else
             {
-                point.X = previous_filter_size.Width + previous_filter_location.X + 5;
+                point.X = previous_filter_size.Width + previous_filter_location.X + X_GAP;
             }
 
             return point;
@@ -53,8 +49,7 @@ namespace vGateReportViewer
             BoolFilter item = new BoolFilter(change_notifier);
             // The size passed is the new control's own, not the previous filter's. The control is
             // positioned but not added to any parent, so the caller must add it.
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
@@ -62,8 +57,7 @@ namespace vGateReportViewer
         public static ComboFilter CreateComboFilter(FiltersChangedNotifier.Changed change_notifier, Point previous_filter_location, bool align_left)
         {
             ComboFilter item = new ComboFilter(change_notifier);
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
@@ -71,8 +65,7 @@ namespace vGateReportViewer
         public static ComboMValueFilter CreateMultiComboFilter(FiltersChangedNotifier.Changed change_notifier, Point previous_filter_location, bool align_left)
         {
             ComboMValueFilter item = new ComboMValueFilter(change_notifier);
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
@@ -80,8 +73,7 @@ namespace vGateReportViewer
         public static DateFilter CreateDateFilter(FiltersChangedNotifier.Changed change_notifier, Point previous_filter_location, bool align_left)
         {
             DateFilter item = new DateFilter(change_notifier);
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
@@ -89,8 +81,7 @@ namespace vGateReportViewer
         public static TimeFilter CreateTimeFilter(FiltersChangedNotifier.Changed change_notifier, Point previous_filter_location, bool align_left)
         {
             TimeFilter item = new TimeFilter(change_notifier);
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
@@ -98,8 +89,7 @@ namespace vGateReportViewer
         public static IntFilter CreateIntegerFilter(FiltersChangedNotifier.Changed change_notifier, Point previous_filter_location, bool align_left)
         {
             IntFilter item = new IntFilter(change_notifier);
-            Point item_loc = CalcControlPosition(previous_filter_location, item.Size, align_left);
-            item.Location = item_loc;
+            item.Location = CalcControlPosition(previous_filter_location, item.Size, align_left);
 
             return item;
         }
