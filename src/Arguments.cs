@@ -51,14 +51,11 @@ namespace vGateReportViewer
 
             string Parameter = null;
             string[] Parts;
-            string o;
 
             // Any argument starting with "-" or "/" is read as a parameter name, never as a value.
             for (int Index = 0; Index < Args.Length; Index++)
             {
-              o = Args[Index];
-
-              Parts = Spliter.Split(o,3);
+              Parts = Spliter.Split(Args[Index],3);
 
               switch (Parts.Length)
               {

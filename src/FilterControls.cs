@@ -99,8 +99,7 @@ namespace vGateReportViewer
 		public void SetValue(string value)
 		{
 			// Any value other than Defs.S_TRUE, null included, leaves the box unchecked.
-			CheckState state = (value == Defs.S_TRUE ? CheckState.Checked : CheckState.Unchecked);
-			chkFilterValue.CheckState = state;
+			chkFilterValue.CheckState = (value == Defs.S_TRUE ? CheckState.Checked : CheckState.Unchecked);
 		}
 
 		public virtual string GetPrompt()

@@ -39,7 +39,7 @@ namespace vGateReportViewer
              // TryParse overwrites t with DateTime.MinValue on failure, so a partial or invalid
              // entry reports "00:00", not the current time. The array always has one element.
              DateTime t = DateTime.Now;
-             bool rt = DateTime.TryParse(mtxtFilterValue.Text, out t);
+             DateTime.TryParse(mtxtFilterValue.Text, out t);
 
            return new string[] { t.ToString("HH:mm") };
         }

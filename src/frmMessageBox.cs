@@ -241,13 +241,11 @@ namespace vGateReportViewer
 		/// </summary>
 		private void ToggleDetails()
 		{
-			string newButtonText;
 			m_DetailsHidden = !m_DetailsHidden;
 			if (m_DetailsHidden)
-				newButtonText = cmdDetails.Text.Replace("<<", ">>");
+				cmdDetails.Text = cmdDetails.Text.Replace("<<", ">>");
 			else
-				newButtonText = cmdDetails.Text.Replace(">>", "<<");
-			cmdDetails.Text = newButtonText;
+				cmdDetails.Text = cmdDetails.Text.Replace(">>", "<<");
 			txtDetails.Visible = !m_DetailsHidden;
 			// Example: with details shown the form is 349 pixels high, and 196 when hidden.
 			this.Height = (!m_DetailsHidden ? DETAILS_SHOWN_HEIGHT : DETAILS_HIDDEN_HEIGHT);
@@ -274,32 +272,28 @@ namespace vGateReportViewer
 
 		private void cmdOk_MouseEnter(object sender, System.EventArgs e)
 		{
-			Image newImage = m_imgButtonActive;
 			// The check leaves the image alone when it is already set, so it is not assigned again
 			// on repeated mouse events.
-			if (cmdOk.Image != newImage)
-				cmdOk.Image = newImage;
+			if (cmdOk.Image != m_imgButtonActive)
+				cmdOk.Image = m_imgButtonActive;
 		}
 
 		private void cmdOk_MouseLeave(object sender, System.EventArgs e)
 		{
-			Image newImage = m_imgButtonPassive;
-			if (cmdOk.Image != newImage)
-				cmdOk.Image = newImage;
+			if (cmdOk.Image != m_imgButtonPassive)
+				cmdOk.Image = m_imgButtonPassive;
 		}
 
 		private void cmdDetails_MouseEnter(object sender, System.EventArgs e)
 		{
-			Image newImage = m_imgButtonActive;
-			if (cmdDetails.Image != newImage)
-				cmdDetails.Image = newImage;
+			if (cmdDetails.Image != m_imgButtonActive)
+				cmdDetails.Image = m_imgButtonActive;
 		}
 
 		private void cmdDetails_MouseLeave(object sender, System.EventArgs e)
 		{
-			Image newImage = m_imgButtonPassive;
-			if (cmdDetails.Image != newImage)
-				cmdDetails.Image = newImage;
+			if (cmdDetails.Image != m_imgButtonPassive)
+				cmdDetails.Image = m_imgButtonPassive;
 		}
 
 		private void frmMessageBox_Shown(object sender, EventArgs e)

@@ -64,8 +64,7 @@ namespace vGateReportViewer
 			{
 				InitializeComponent();
 
-				Size size = new Size(DLG_WIDTH, DLG_HEIGHT);
-				this.Size = size;
+				this.Size = new Size(DLG_WIDTH, DLG_HEIGHT);
 				
 				System.ComponentModel.ComponentResourceManager resources = new
 					System.ComponentModel.ComponentResourceManager(
@@ -77,11 +76,11 @@ namespace vGateReportViewer
 				m_imgLine = (System.Drawing.Image)(resources.GetObject("picLineHolder.Image"));
 				m_imgLineKbd = (System.Drawing.Image)(resources.GetObject("picLineHolderKbd.Image"));
 
-				m_fntName = new Font("Verdana", (float)8.25, FontStyle.Bold, GraphicsUnit.Point, (System.Byte)(204));
+				m_fntName = new Font("Verdana", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 204);
 				m_NameColor = Color.Black;
 				m_NameColorActive = Color.Black;
 
-				m_fntDescription = new Font("Verdana", (float)8.25, FontStyle.Regular, GraphicsUnit.Point, (System.Byte)(204));
+				m_fntDescription = new Font("Verdana", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 204);
 				m_DescrColor = Color.Gray;
 				m_DescrColorActive = Color.Gray;
 			}
@@ -100,8 +99,7 @@ namespace vGateReportViewer
 		/// </summary>
 		public void FillParentContainer(int scroll_gap)
 		{
-			Size parent_size = this.Parent.ClientSize;
-			this.Width = parent_size.Width - scroll_gap;
+			this.Width = this.Parent.ClientSize.Width - scroll_gap;
 		}
 
 		public string GetKey()

@@ -194,10 +194,8 @@ namespace vGateReportViewer
 
 			// Example: a 400x200 splash over a parent centre at (800,500) gets its top-left corner
 			// at (600,400).
-			int width = Width / 2;
-			thisLoc.X -= width;
-			int height = Height / 2;
-			thisLoc.Y -= height;
+			thisLoc.X -= Width / 2;
+			thisLoc.Y -= Height / 2;
 
 			Location = thisLoc;
 			ShowForm(parent);
